@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Asks whether to watch an ad for one level boost; the panel closes only after the reward.
+/// </summary>
+public class PlusLifePanel : MonoBehaviour
+{
+	public Button yesButton;
+
+	public Button NoButton;
+
+	private void Start()
+	{
+		NoButton.onClick.AddListener(delegate
+		{
+			base.gameObject.SetActive(value: false);
+		});
+		yesButton.onClick.AddListener(delegate
+		{
+			AdsManager.ShowRewardedVideoWithoutConfirmation(delegate
+			{
+				ShopPanel.singleton.AddLvlBoost++;
+				base.gameObject.SetActive(value: false);
+			});
+		});
+	}
+}

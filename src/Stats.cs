@@ -1,0 +1,203 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Base for all whirlwinds: swallows props, defeats weaker rivals, gains score and grows through
+/// levels.
+/// </summary>
+public class Stats : MonoBehaviour
+{
+	protected float enemyDistanceCheck;
+
+	protected int dieCount;
+
+	public TextMesh playerNameText;
+
+	public NavMeshAgent agent;
+
+	public float speed = 0.5f;
+
+	public float distanceRange = 5f;
+
+	public float distanceDie = 0.5f;
+
+	public float playerDieDistance = 1f;
+
+	protected Vector3 targetPos;
+
+	public int countItems;
+
+	public string playerName;
+
+	public float distanceDieY = 12f;
+
+	public int lvl = 1;
+
+	public bool isDead { get; set; }
+
+	public float Score
+	{
+		get
+		{
+			return score;
+		}
+		set
+		{
+			score = value;
+			ScoreUpdate();
+		}
+	}
+
+	protected float score;
+
+	protected float needScore = 30f;
+
+	protected Transform childPropsParent;
+
+	protected ParticleSystem tornadoParticle;
+
+	protected ParticleSystem tornadoParticleInside;
+
+	protected ParticleSystem tornadoParticleGround;
+
+	public Transform GetChildPropsTransform()
+	{
+		return childPropsParent;
+	}
+
+	public int GetDieCount()
+	{
+		return dieCount;
+	}
+
+	protected virtual void Start()
+	{
+		if (agent == null)
+		{
+			agent = GetComponent<NavMeshAgent>();
+		}
+		tornadoParticle = GetComponent<ParticleSystem>();
+		tornadoParticleInside = base.transform.Find("TornadoBorders 1").GetComponent<ParticleSystem>();
+		tornadoParticleGround = base.transform.Find("Ground").GetComponent<ParticleSystem>();
+		childPropsParent = base.transform.Find("ChildProps");
+		SetNameText();
+		// Scans around the whirlwind twice a second instead of every frame.
+		InvokeRepeating("CheckDist", 0.5f, 0.5f);
+	}
+
+	public void SetNameText()
+	{
+		if ((bool)playerNameText)
+		{
+			playerNameText.text = playerName;
+		}
+	}
+
+	protected void CheckObjects(Vector3 center, float radius)
+	{
+		Collider[] array = Physics.OverlapSphere(center, radius);
+		for (int i = 0; i < array.Length; i++)
+		{
+			// A Collider is compared with this component, which is not a Collider.
+			if (array[i] == this)
+			{
+				continue;
+			}
+			if (isDead)
+			{
+				break;
+			}
+			float num = Vector3.Distance(base.transform.position, array[i].transform.position);
+			// Only props at or below this level that are not already held are taken; they are
+			// re-parented and their colliders turned off so they orbit inside the whirlwind.
+			if (array[i].CompareTag("Prop") && !array[i].GetComponent<EnemyDestroyer>().isAround && array[i].GetComponent<EnemyDestroyer>().lvl <= lvl && !isDead)
+			{
+				array[i].GetComponent<EnemyDestroyer>().destroyer = this;
+				array[i].transform.SetParent(childPropsParent);
+				array[i].GetComponent<EnemyDestroyer>().isAround = true;
+				if ((bool)array[i].GetComponent<BoxCollider>())
+				{
+					array[i].GetComponent<BoxCollider>().enabled = false;
+				}
+				if ((bool)array[i].GetComponent<MeshCollider>())
+				{
+					array[i].GetComponent<MeshCollider>().enabled = false;
+				}
+			}
+			// A rival inside 3.2 units is defeated only if its level is strictly lower, so equal
+			// levels never defeat each other.
+			if (num <= 3.2f)
+			{
+				if (array[i].CompareTag("Player") && !array[i].GetComponent<Stats>().isDead && array[i].GetComponent<Stats>().lvl < lvl)
+				{
+					dieCount++;
+					UIManager.singleton.ShowPanelDeath();
+					array[i].GetComponent<Stats>().GetComponent<PlayerController>().TimerDeath();
+					// Defeats give score only below level 4, the highest level ScoreUpdate allows.
+					if (lvl < 4)
+					{
+						Score += 10f;
+					}
+				}
+				if (array[i].CompareTag("Enemy") && !array[i].GetComponent<Stats>().isDead && array[i].GetComponent<Stats>().lvl < lvl)
+				{
+					UnityEngine.MonoBehaviour.print(array[i].transform.name);
+					dieCount++;
+					UIManager.singleton.UpdateDieCountText();
+					array[i].GetComponent<Stats>().GetComponent<EnemyTornadoController>().StopTornado();
+					if (lvl < 4)
+					{
+						Score += 10f;
+					}
+				}
+			}
+		}
+	}
+
+	protected void CheckDist()
+	{
+		// The 7-unit scan radius stays fixed even after UpdateSize scales the whirlwind.
+		CheckObjects(base.transform.position, 7f);
+	}
+
+	protected void ScoreUpdate()
+	{
+		// Each level multiplies the target by ten: 30, 300, 3000; setting Score to 0 runs this
+		// method again but does not pass the check.
+		if (Score >= needScore && lvl < 4)
+		{
+			needScore *= 10f;
+			lvl++;
+			Score = 0f;
+			UpdateSize();
+		}
+	}
+
+	protected virtual void TimerStart()
+	{
+	}
+
+	protected void StartTornado()
+	{
+		tornadoParticleInside.Play();
+		tornadoParticle.Play();
+		tornadoParticleGround.Play();
+	}
+
+	public virtual void UpdateSize()
+	{
+		// Each level grows scale by 1.5 and adds 1.5 speed, e.g. scale 1 becomes 1.5, then 2.25.
+		Vector3 vector = base.transform.localScale * 1.5f;
+		agent.speed += 1.5f;
+		if (base.transform.CompareTag("Player"))
+		{
+			GetComponent<PlayerMove>().speed += 1.5f;
+		}
+		base.transform.localScale = vector;
+	}
+
+	public float getNeedScore()
+	{
+		return needScore;
+	}
+}
