@@ -33,8 +33,7 @@ public class LoseCircle : MonoBehaviour
 			if (curTimeToAdsRestart <= 0f)
 			{
 				StopTimer();
-				GameManager.singleton.playerController.isDead = false;
-				base.gameObject.SetActive(false);
+				GameManager.singleton.playerController.StopTimer();
 				return;
 			}
 			// Fill runs from adsTime/timeToAdsRestart down to 0, e.g. 3 of 5 seconds left gives
@@ -64,7 +63,6 @@ public class LoseCircle : MonoBehaviour
 	private void AdsButton()
 	{
 		StopTimer();
-		GameManager.singleton.playerController.isDead = false;
-		base.gameObject.SetActive(false);
+		GameManager.singleton.playerController.StopTimer();
 	}
 }
