@@ -207,7 +207,6 @@ public class EnemyTornadoController : Stats
 
     /// <summary>
     /// A random pick that is null or outranks this tornado leaves target unchanged for this call.
-    /// Index 0 sets target to null, and Move then retries next frame.
     /// </summary>
     void SetTarget()
     {
@@ -218,7 +217,7 @@ public class EnemyTornadoController : Stats
             if (GameManager.singleton.allObjectOnScene[temp] == null || GameManager.singleton.allObjectOnScene[temp].GetComponent<EnemyDestroyer>().lvl > lvl)
                 return;
 
-            target = temp > 0 ? GameManager.singleton.allObjectOnScene[temp].GetComponent<Transform>() : null;
+            target = GameManager.singleton.allObjectOnScene[temp].GetComponent<Transform>();
 
             if (target == null)
                 return;

@@ -33,6 +33,7 @@ public class Indicator : MonoBehaviour
         {
 
             OffScreenSprite.enabled = false;
+            OnScreenSprite.enabled = true;
             OnScreenSprite.rectTransform.position = screenpos;
         }
         else
@@ -44,16 +45,17 @@ public class Indicator : MonoBehaviour
     void PlaceOffscreen(Vector3 screenpos)
     {
 
+        if (screenpos.z < 0f)
+        {
+            screenpos *= -1;
+        }
+
         float x = screenpos.x;
         float y = screenpos.y;
         // Keeps the arrow 10 pixels inside the edge; on a 1080-wide screen, a target off the right
         // side gets x = 1070.
         float height = 10;
 
-        if (screenpos.z < 0f)
-        {
-            screenpos *= -1;
-        }
         if (screenpos.x > Screen.width)
         {
             x = Screen.width - height;
@@ -72,6 +74,7 @@ public class Indicator : MonoBehaviour
         }
 
         OffScreenSprite.enabled = true;
+        OnScreenSprite.enabled = false;
 
         Vector3 local = Camera.main.transform.InverseTransformPoint(obj.transform.position);
         // The angle comes from the target's camera-local x and y, so the arrow points the right

@@ -281,6 +281,14 @@ public class GameTests
 		Assert.True(indicator.OffScreenSprite.enabled);
 		Assert.Equal(Screen.width - 10f, indicator.OffScreenSprite.transform.position.x);
 		Assert.True((indicator.OffScreenSprite.transform.rotation * new Vector3(1f, 0f, 0f)).x > 0.9f);
+		Assert.False(indicator.OnScreenSprite.enabled);
+
+		// Behind the camera and to its right: the arrow stays on screen.
+		Transform camera = Camera.main.transform;
+		enemy.transform.position = camera.position + camera.rotation * new Vector3(12f, 0f, -20f);
+		Do("wait 0.02");
+		float x = indicator.OffScreenSprite.transform.position.x;
+		Assert.True(x > 0f && x < Screen.width);
 	}
 
 	[Fact]
