@@ -14,6 +14,6 @@ public class CameraController : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		base.transform.position = target.position + offset;
+		transform.position = target.position + offset;
 	}
 }

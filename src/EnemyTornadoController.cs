@@ -212,7 +212,7 @@ public class EnemyTornadoController : Stats
     {
         if(GameManager.singleton.allObjectOnScene.Count > 0)
         {
-            int temp = Random.Range(0, GameManager.singleton.allObjectOnScene.Count > 0 ? GameManager.singleton.allObjectOnScene.Count : 0);
+            int temp = Random.Range(0, GameManager.singleton.allObjectOnScene.Count);
 
             if (GameManager.singleton.allObjectOnScene[temp] == null || GameManager.singleton.allObjectOnScene[temp].GetComponent<EnemyDestroyer>().lvl > lvl)
                 return;

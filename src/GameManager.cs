@@ -300,7 +300,7 @@ public class GameManager : MonoBehaviour
 
     void RandSpawnPoint()
     {
-        int rand = UnityEngine.Random.Range(0, spawnPoints.Count);
+        int rand = Random.Range(0, spawnPoints.Count);
         spawn = spawnPoints[rand];
     }
     /// <summary>

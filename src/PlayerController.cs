@@ -50,7 +50,7 @@ public class PlayerController : Stats
 		}
 		else
 		{
-			agent.SetDestination(base.transform.position);
+			agent.SetDestination(transform.position);
 		}
 	}
 
@@ -70,7 +70,7 @@ public class PlayerController : Stats
 			// Compared against this so the player never counts itself as a victim.
 			if (!(GameManager.singleton.playersOnScene[i] == this) && !GameManager.singleton.playersOnScene[i].isDead)
 			{
-				float num = Vector3.Distance(base.transform.position, GameManager.singleton.playersOnScene[i].transform.position);
+				float num = Vector3.Distance(transform.position, GameManager.singleton.playersOnScene[i].transform.position);
 				// Only rivals tagged "Enemy" within playerDieDistance are stopped; each one adds
 				// to dieCount.
 				if (num <= playerDieDistance && GameManager.singleton.playersOnScene[i].transform.CompareTag("Enemy"))
@@ -115,14 +115,14 @@ public class PlayerController : Stats
 	public void TimerDeath()
 	{
 		isDead = true;
-		dieTextTimer.gameObject.SetActive(value: true);
+		dieTextTimer.gameObject.SetActive(true);
 		tornadoParticleInside.time = 10f;
 		tornadoParticle.time = 10f;
 		tornadoParticleGround.time = 50f;
 		tornadoParticleInside.Clear();
 		tornadoParticle.Clear();
 		tornadoParticleGround.Clear();
-		playerNameText.gameObject.SetActive(value: false);
+		playerNameText.gameObject.SetActive(false);
 		tornadoParticleInside.Stop();
 		tornadoParticle.Stop();
 		tornadoParticleGround.Stop();
@@ -137,10 +137,10 @@ public class PlayerController : Stats
 	/// </summary>
 	public void StopTimer()
 	{
-		dieTextTimer.gameObject.SetActive(value: false);
+		dieTextTimer.gameObject.SetActive(false);
 		timerStart = false;
 		isDead = false;
-		playerNameText.gameObject.SetActive(value: true);
+		playerNameText.gameObject.SetActive(true);
 		UIManager.singleton.HidePanelDeath();
 		StartTornado();
 	}

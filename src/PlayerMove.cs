@@ -28,7 +28,7 @@ public class PlayerMove : MonoBehaviour
 	private void Move()
 	{
 		moveDirection = new Vector3(JoysticController.Instance.Horizontal(), 0f, JoysticController.Instance.Vertical());
-		moveDirection = base.transform.TransformDirection(moveDirection);
+		moveDirection = transform.TransformDirection(moveDirection);
 		moveDirection *= speed;
 		// A constant downward pull keeps the CharacterController on the ground, since Move applies
 		// no gravity.

@@ -15,6 +15,6 @@ public class PlayerNameDraw : MonoBehaviour
 	{
 		// Lerp by deltaTime*smooth approaches the target without jumping; a factor above 1 snaps
 		// it into place.
-		base.transform.position = Vector3.Lerp(base.transform.position, target.position + offset, Time.deltaTime * smooth);
+		transform.position = Vector3.Lerp(transform.position, target.position + offset, Time.deltaTime * smooth);
 	}
 }

@@ -14,14 +14,14 @@ public class PlusLifePanel : MonoBehaviour
 	{
 		NoButton.onClick.AddListener(delegate
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		});
 		yesButton.onClick.AddListener(delegate
 		{
 			AdsManager.ShowRewardedVideoWithoutConfirmation(delegate
 			{
 				ShopPanel.singleton.AddLvlBoost++;
-				base.gameObject.SetActive(value: false);
+				gameObject.SetActive(false);
 			});
 		});
 	}

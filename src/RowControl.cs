@@ -30,7 +30,7 @@ public class RowControl : MonoBehaviour
 		// Rows past the end of the list hide themselves, so a short list leaves no blank rows.
 		if (_index >= _scoreList.Count)
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 			return;
 		}
 		_namePlayer.text = _scoreList[_index].playerName;

@@ -102,7 +102,7 @@ public class ShopPanel : MonoBehaviour
 		{
 			if (!plusPanelQuest.activeInHierarchy)
 			{
-				plusPanelQuest.SetActive(value: true);
+				plusPanelQuest.SetActive(true);
 			}
 		});
 		// Read straight into the field so loading does not write the value back.
@@ -138,8 +138,8 @@ public class ShopPanel : MonoBehaviour
 
 	private void BustersMenuButton()
 	{
-		shopPanel.SetActive(value: true);
-		bustersPanel.SetActive(value: false);
+		shopPanel.SetActive(true);
+		bustersPanel.SetActive(false);
 	}
 
 	private void ButtonAdsBuster()
@@ -149,8 +149,8 @@ public class ShopPanel : MonoBehaviour
 
 	private void GoBustersButton()
 	{
-		bustersPanel.SetActive(value: true);
-		shopPanel.SetActive(value: false);
+		bustersPanel.SetActive(true);
+		shopPanel.SetActive(false);
 	}
 
 	private void StartWithLvl()
@@ -191,9 +191,9 @@ public class ShopPanel : MonoBehaviour
 		// The colour at currentIndex is saved, locked or not; only goBustersButton depends on it
 		// being unlocked.
 		singleton.ColorTornado = tornadoColors[currentIndex];
-		shopPanel.SetActive(value: false);
-		bustersPanel.SetActive(value: false);
-		connecting.gameObject.SetActive(value: true);
+		shopPanel.SetActive(false);
+		bustersPanel.SetActive(false);
+		connecting.gameObject.SetActive(true);
 		connecting.startTimer = true;
 	}
 
@@ -233,12 +233,12 @@ public class ShopPanel : MonoBehaviour
 		// reverse.
 		if (OpenCheck())
 		{
-			buttonAds.gameObject.SetActive(value: false);
+			buttonAds.gameObject.SetActive(false);
 			goBustersButton.interactable = true;
 		}
 		else
 		{
-			buttonAds.gameObject.SetActive(value: true);
+			buttonAds.gameObject.SetActive(true);
 			goBustersButton.interactable = false;
 		}
 		SetParticleTornado();

@@ -44,7 +44,7 @@ public class StartMenu : MonoBehaviour
 	{
 		if (privacyPolicyPanel.activeInHierarchy)
 		{
-			privacyPolicyPanel.SetActive(value: false);
+			privacyPolicyPanel.SetActive(false);
 		}
 	}
 
@@ -61,7 +61,7 @@ public class StartMenu : MonoBehaviour
 	{
 		if (!privacyPolicyPanel.activeInHierarchy)
 		{
-			privacyPolicyPanel.SetActive(value: true);
+			privacyPolicyPanel.SetActive(true);
 		}
 	}
 

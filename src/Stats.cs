@@ -77,9 +77,9 @@ public class Stats : MonoBehaviour
 			agent = GetComponent<NavMeshAgent>();
 		}
 		tornadoParticle = GetComponent<ParticleSystem>();
-		tornadoParticleInside = base.transform.Find("TornadoBorders 1").GetComponent<ParticleSystem>();
-		tornadoParticleGround = base.transform.Find("Ground").GetComponent<ParticleSystem>();
-		childPropsParent = base.transform.Find("ChildProps");
+		tornadoParticleInside = transform.Find("TornadoBorders 1").GetComponent<ParticleSystem>();
+		tornadoParticleGround = transform.Find("Ground").GetComponent<ParticleSystem>();
+		childPropsParent = transform.Find("ChildProps");
 		SetNameText();
 		// Scans around the whirlwind twice a second instead of every frame.
 		InvokeRepeating("CheckDist", 0.5f, 0.5f);
@@ -87,7 +87,7 @@ public class Stats : MonoBehaviour
 
 	public void SetNameText()
 	{
-		if ((bool)playerNameText)
+		if (playerNameText)
 		{
 			playerNameText.text = playerName;
 		}
@@ -107,7 +107,7 @@ public class Stats : MonoBehaviour
 			{
 				break;
 			}
-			float num = Vector3.Distance(base.transform.position, array[i].transform.position);
+			float num = Vector3.Distance(transform.position, array[i].transform.position);
 			// Only props at or below this level that are not already held are taken; they are
 			// re-parented and their colliders turned off so they orbit inside the whirlwind.
 			if (array[i].CompareTag("Prop") && !array[i].GetComponent<EnemyDestroyer>().isAround && array[i].GetComponent<EnemyDestroyer>().lvl <= lvl && !isDead)
@@ -115,11 +115,11 @@ public class Stats : MonoBehaviour
 				array[i].GetComponent<EnemyDestroyer>().destroyer = this;
 				array[i].transform.SetParent(childPropsParent);
 				array[i].GetComponent<EnemyDestroyer>().isAround = true;
-				if ((bool)array[i].GetComponent<BoxCollider>())
+				if (array[i].GetComponent<BoxCollider>())
 				{
 					array[i].GetComponent<BoxCollider>().enabled = false;
 				}
-				if ((bool)array[i].GetComponent<MeshCollider>())
+				if (array[i].GetComponent<MeshCollider>())
 				{
 					array[i].GetComponent<MeshCollider>().enabled = false;
 				}
@@ -132,7 +132,7 @@ public class Stats : MonoBehaviour
 				{
 					dieCount++;
 					UIManager.singleton.ShowPanelDeath();
-					array[i].GetComponent<Stats>().GetComponent<PlayerController>().TimerDeath();
+					array[i].GetComponent<PlayerController>().TimerDeath();
 					// Defeats give score only below level 4, the highest level ScoreUpdate allows.
 					if (lvl < 4)
 					{
@@ -141,10 +141,10 @@ public class Stats : MonoBehaviour
 				}
 				if (array[i].CompareTag("Enemy") && !array[i].GetComponent<Stats>().isDead && array[i].GetComponent<Stats>().lvl < lvl)
 				{
-					UnityEngine.MonoBehaviour.print(array[i].transform.name);
+					print(array[i].transform.name);
 					dieCount++;
 					UIManager.singleton.UpdateDieCountText();
-					array[i].GetComponent<Stats>().GetComponent<EnemyTornadoController>().StopTornado();
+					array[i].GetComponent<EnemyTornadoController>().StopTornado();
 					if (lvl < 4)
 					{
 						Score += 10f;
@@ -157,7 +157,7 @@ public class Stats : MonoBehaviour
 	protected void CheckDist()
 	{
 		// The 7-unit scan radius stays fixed even after UpdateSize scales the whirlwind.
-		CheckObjects(base.transform.position, 7f);
+		CheckObjects(transform.position, 7f);
 	}
 
 	protected void ScoreUpdate()
@@ -187,13 +187,13 @@ public class Stats : MonoBehaviour
 	public virtual void UpdateSize()
 	{
 		// Each level grows scale by 1.5 and adds 1.5 speed, e.g. scale 1 becomes 1.5, then 2.25.
-		Vector3 vector = base.transform.localScale * 1.5f;
+		Vector3 vector = transform.localScale * 1.5f;
 		agent.speed += 1.5f;
-		if (base.transform.CompareTag("Player"))
+		if (transform.CompareTag("Player"))
 		{
 			GetComponent<PlayerMove>().speed += 1.5f;
 		}
-		base.transform.localScale = vector;
+		transform.localScale = vector;
 	}
 
 	public float getNeedScore()

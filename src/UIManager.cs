@@ -48,17 +48,17 @@ public class UIManager : MonoBehaviour
 
 	public void ShowPanelDeath()
 	{
-		panelDeath.gameObject.SetActive(value: true);
+		panelDeath.gameObject.SetActive(true);
 		panelDeath.TimerStart();
 	}
 
 	public void HidePanelDeath()
 	{
-		panelDeath.gameObject.SetActive(value: false);
+		panelDeath.gameObject.SetActive(false);
 	}
 
 	public void ComplitePanelShow()
 	{
-		complitePanel.SetActive(value: true);
+		complitePanel.SetActive(true);
 	}
 }
