@@ -32,7 +32,6 @@ public class EnemyTornadoController : Stats
     void SetRandColor()
     {
         Color c;
-        c = new Color();
         // Random.Range excludes 100, so each of the five colours gets 20 of the 100 values.
         int rand = Random.Range(0, 100);
         if (rand < 20)
@@ -170,16 +169,15 @@ public class EnemyTornadoController : Stats
     {
         for (int i = 0; i < GameManager.singleton.playersOnScene.Count; i++)
         {
-            int t = i;
-            if (GameManager.singleton.playersOnScene[t] == this || GameManager.singleton.playersOnScene[t].isDead)
+            if (GameManager.singleton.playersOnScene[i] == this || GameManager.singleton.playersOnScene[i].isDead)
                 continue;
-            if (GameManager.singleton.playersOnScene[t].transform.CompareTag("Player"))
+            if (GameManager.singleton.playersOnScene[i].transform.CompareTag("Player"))
             {
-                float distance = Vector3.Distance(transform.position, GameManager.singleton.playersOnScene[t].transform.position);
+                float distance = Vector3.Distance(transform.position, GameManager.singleton.playersOnScene[i].transform.position);
 
-                if (distance <= detectDistance && lvl > GameManager.singleton.playersOnScene[t].lvl && !GameManager.singleton.playersOnScene[t].isDead)
+                if (distance <= detectDistance && lvl > GameManager.singleton.playersOnScene[i].lvl && !GameManager.singleton.playersOnScene[i].isDead)
                 {
-                    targetPos = GameManager.singleton.playersOnScene[t].transform.position;
+                    targetPos = GameManager.singleton.playersOnScene[i].transform.position;
                 }
             }
         }

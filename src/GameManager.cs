@@ -199,8 +199,7 @@ public class GameManager : MonoBehaviour
         // runs.
         for (int b = 0; b < _destStat.GetChildPropsTransform().childCount; b++)
         {
-            int c = b;
-            _destStat.GetChildPropsTransform().GetChild(c).GetComponent<EnemyDestroyer>().DetroyEnemy();
+            _destStat.GetChildPropsTransform().GetChild(b).GetComponent<EnemyDestroyer>().DetroyEnemy();
         }
         _destStat.gameObject.SetActive(false);
     }
@@ -267,8 +266,7 @@ public class GameManager : MonoBehaviour
         List<int> useIndex = new List<int>();
         for (int i = 0; i < playersOnScene.Count; i++)
         {
-            int temp = i;
-            if (!playersOnScene[temp].GetComponent<PlayerController>())
+            if (!playersOnScene[i].GetComponent<PlayerController>())
             {
                 int rName;
                 while (true)
@@ -292,8 +290,8 @@ public class GameManager : MonoBehaviour
                     yield return null;
                 }
                 useIndex.Add(rName);
-                playersOnScene[temp].playerName = names[rName];
-                playersOnScene[temp].SetNameText();
+                playersOnScene[i].playerName = names[rName];
+                playersOnScene[i].SetNameText();
             }
         }
     }
@@ -311,9 +309,7 @@ public class GameManager : MonoBehaviour
     {
         for (int i = 0; i < playersOnScene.Count; i++)
         {
-            int temp = i;
-            
-            playersOnScene[temp].transform.position = spawn.position;
+            playersOnScene[i].transform.position = spawn.position;
         }
     }
 }
