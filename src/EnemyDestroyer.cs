@@ -70,11 +70,11 @@ public class EnemyDestroyer : MonoBehaviour
         }
         if (isAround)
         {
-            DistancAtTargeteCheck();
+            DistanceToTargetCheck();
         }
     }
 
-    void DistancAtTargeteCheck()
+    void DistanceToTargetCheck()
     {
         float distance = Vector3.Distance(transform.position, transform.parent.position);
 
@@ -105,7 +105,7 @@ public class EnemyDestroyer : MonoBehaviour
         // localPosition is relative to the parent, so this fires 5 local units above the tornado.
         if (transform.localPosition.y >= 5)
         {
-            DetroyEnemy();
+            DestroyEnemy();
         }
     }
 
@@ -119,7 +119,7 @@ public class EnemyDestroyer : MonoBehaviour
     /// destroyer the prop is removed and destroyed with no credit. countItems is what
     /// SetTableLeader ranks by.
     /// </summary>
-    public void DetroyEnemy()
+    public void DestroyEnemy()
     {
         GameManager.singleton.allObjectOnScene.Remove(gameObject);
         if(destroyer != null)

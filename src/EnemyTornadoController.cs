@@ -115,7 +115,7 @@ public class EnemyTornadoController : Stats
             target.GetComponent<EnemyDestroyer>().lvl > lvl))
             {
                 StopAllCoroutines();
-                StartCoroutine(setTargNum());
+                StartCoroutine(SetTargetLater());
                 SetTarget();
             }
             else
@@ -126,7 +126,7 @@ public class EnemyTornadoController : Stats
        
     }
 
-    IEnumerator setTargNum()
+    IEnumerator SetTargetLater()
     {
         yield return new WaitForSeconds(5);
         SetTarget();
@@ -210,12 +210,12 @@ public class EnemyTornadoController : Stats
     {
         if(GameManager.singleton.allObjectOnScene.Count > 0)
         {
-            int temp = Random.Range(0, GameManager.singleton.allObjectOnScene.Count);
+            int index = Random.Range(0, GameManager.singleton.allObjectOnScene.Count);
 
-            if (GameManager.singleton.allObjectOnScene[temp] == null || GameManager.singleton.allObjectOnScene[temp].GetComponent<EnemyDestroyer>().lvl > lvl)
+            if (GameManager.singleton.allObjectOnScene[index] == null || GameManager.singleton.allObjectOnScene[index].GetComponent<EnemyDestroyer>().lvl > lvl)
                 return;
 
-            target = GameManager.singleton.allObjectOnScene[temp].GetComponent<Transform>();
+            target = GameManager.singleton.allObjectOnScene[index].GetComponent<Transform>();
 
             if (target == null)
                 return;

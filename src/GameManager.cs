@@ -146,16 +146,16 @@ public class GameManager : MonoBehaviour
 
         addLvlBoost = PlayerPrefs.GetInt(SaveManager.GetKeyProject() + "LvlBoost", 0);
 
-        var main = outsideTornado.main;
-        main.startColor = playColor;
+        var outsideMain = outsideTornado.main;
+        outsideMain.startColor = playColor;
         outsideTornado.Clear();
 
-        var main1 = insideTornado.main;
-        main1.startColor = playColor;
+        var insideMain = insideTornado.main;
+        insideMain.startColor = playColor;
         insideTornado.Clear();
 
-        var main2 = groundTornado.main;
-        main2.startColor = playColor;
+        var groundMain = groundTornado.main;
+        groundMain.startColor = playColor;
         groundTornado.Clear();
 
         // Both lists are captured only in Start, so objects must already be in the scene at that
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour
 
         StartCoroutine(SetNames());
         RandSpawnPoint();
-        SpawRand();
+        SpawnAtRandPoint();
     }
     void CheckBusterLvl()
     {
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour
         // runs.
         for (int b = 0; b < _destStat.GetChildPropsTransform().childCount; b++)
         {
-            _destStat.GetChildPropsTransform().GetChild(b).GetComponent<EnemyDestroyer>().DetroyEnemy();
+            _destStat.GetChildPropsTransform().GetChild(b).GetComponent<EnemyDestroyer>().DestroyEnemy();
         }
         _destStat.gameObject.SetActive(false);
     }
@@ -305,7 +305,7 @@ public class GameManager : MonoBehaviour
     /// Every tornado starts on the same randomly chosen spawn point. An empty spawnPoints list
     /// throws in RandSpawnPoint.
     /// </summary>
-    void SpawRand()
+    void SpawnAtRandPoint()
     {
         for (int i = 0; i < playersOnScene.Count; i++)
         {

@@ -54,23 +54,23 @@ public class Indicator : MonoBehaviour
         float y = screenpos.y;
         // Keeps the arrow 10 pixels inside the edge; on a 1080-wide screen, a target off the right
         // side gets x = 1070.
-        float height = 10;
+        float margin = 10;
 
         if (screenpos.x > Screen.width)
         {
-            x = Screen.width - height;
+            x = Screen.width - margin;
         }
         if (screenpos.x < 0)
         {
-            x = height;
+            x = margin;
         }
         if (screenpos.y > Screen.height)
         {
-            y = Screen.height - height;
+            y = Screen.height - margin;
         }
         if (screenpos.y < 0)
         {
-            y = height;
+            y = margin;
         }
 
         OffScreenSprite.enabled = true;

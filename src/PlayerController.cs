@@ -70,10 +70,10 @@ public class PlayerController : Stats
 			// Compared against this so the player never counts itself as a victim.
 			if (!(GameManager.singleton.playersOnScene[i] == this) && !GameManager.singleton.playersOnScene[i].isDead)
 			{
-				float num = Vector3.Distance(transform.position, GameManager.singleton.playersOnScene[i].transform.position);
+				float distance = Vector3.Distance(transform.position, GameManager.singleton.playersOnScene[i].transform.position);
 				// Only rivals tagged "Enemy" within playerDieDistance are stopped; each one adds
 				// to dieCount.
-				if (num <= playerDieDistance && GameManager.singleton.playersOnScene[i].transform.CompareTag("Enemy"))
+				if (distance <= playerDieDistance && GameManager.singleton.playersOnScene[i].transform.CompareTag("Enemy"))
 				{
 					dieCount++;
 					GameManager.singleton.playersOnScene[i].GetComponent<EnemyTornadoController>().StopTornado();

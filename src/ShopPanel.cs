@@ -215,10 +215,10 @@ public class ShopPanel : MonoBehaviour
 		ParticleSystem.MainModule outsideMain = outsideParticle.main;
 		outsideMain.startColor = tornadoColors[currentIndex];
 		outsideParticle.Clear();
-		ParticleSystem.MainModule main = insideParticle.main;
+		ParticleSystem.MainModule insideMain = insideParticle.main;
 		ParticleSystem.MinMaxGradient startColor = tornadoColors[currentIndex];
 		outsideMain.startColor = startColor;
-		main.startColor = startColor;
+		insideMain.startColor = startColor;
 		insideParticle.Clear();
 	}
 

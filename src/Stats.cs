@@ -95,11 +95,11 @@ public class Stats : MonoBehaviour
 
 	protected void CheckObjects(Vector3 center, float radius)
 	{
-		Collider[] array = Physics.OverlapSphere(center, radius);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] colliders = Physics.OverlapSphere(center, radius);
+		for (int i = 0; i < colliders.Length; i++)
 		{
 			// A Collider is compared with this component, which is not a Collider.
-			if (array[i] == this)
+			if (colliders[i] == this)
 			{
 				continue;
 			}
@@ -107,44 +107,44 @@ public class Stats : MonoBehaviour
 			{
 				break;
 			}
-			float num = Vector3.Distance(transform.position, array[i].transform.position);
+			float distance = Vector3.Distance(transform.position, colliders[i].transform.position);
 			// Only props at or below this level that are not already held are taken; they are
 			// re-parented and their colliders turned off so they orbit inside the whirlwind.
-			if (array[i].CompareTag("Prop") && !array[i].GetComponent<EnemyDestroyer>().isAround && array[i].GetComponent<EnemyDestroyer>().lvl <= lvl && !isDead)
+			if (colliders[i].CompareTag("Prop") && !colliders[i].GetComponent<EnemyDestroyer>().isAround && colliders[i].GetComponent<EnemyDestroyer>().lvl <= lvl && !isDead)
 			{
-				array[i].GetComponent<EnemyDestroyer>().destroyer = this;
-				array[i].transform.SetParent(childPropsParent);
-				array[i].GetComponent<EnemyDestroyer>().isAround = true;
-				if (array[i].GetComponent<BoxCollider>())
+				colliders[i].GetComponent<EnemyDestroyer>().destroyer = this;
+				colliders[i].transform.SetParent(childPropsParent);
+				colliders[i].GetComponent<EnemyDestroyer>().isAround = true;
+				if (colliders[i].GetComponent<BoxCollider>())
 				{
-					array[i].GetComponent<BoxCollider>().enabled = false;
+					colliders[i].GetComponent<BoxCollider>().enabled = false;
 				}
-				if (array[i].GetComponent<MeshCollider>())
+				if (colliders[i].GetComponent<MeshCollider>())
 				{
-					array[i].GetComponent<MeshCollider>().enabled = false;
+					colliders[i].GetComponent<MeshCollider>().enabled = false;
 				}
 			}
 			// A rival inside 3.2 units is defeated only if its level is strictly lower, so equal
 			// levels never defeat each other.
-			if (num <= 3.2f)
+			if (distance <= 3.2f)
 			{
-				if (array[i].CompareTag("Player") && !array[i].GetComponent<Stats>().isDead && array[i].GetComponent<Stats>().lvl < lvl)
+				if (colliders[i].CompareTag("Player") && !colliders[i].GetComponent<Stats>().isDead && colliders[i].GetComponent<Stats>().lvl < lvl)
 				{
 					dieCount++;
 					UIManager.singleton.ShowPanelDeath();
-					array[i].GetComponent<PlayerController>().TimerDeath();
+					colliders[i].GetComponent<PlayerController>().TimerDeath();
 					// Defeats give score only below level 4, the highest level ScoreUpdate allows.
 					if (lvl < 4)
 					{
 						Score += 10f;
 					}
 				}
-				if (array[i].CompareTag("Enemy") && !array[i].GetComponent<Stats>().isDead && array[i].GetComponent<Stats>().lvl < lvl)
+				if (colliders[i].CompareTag("Enemy") && !colliders[i].GetComponent<Stats>().isDead && colliders[i].GetComponent<Stats>().lvl < lvl)
 				{
-					print(array[i].transform.name);
+					print(colliders[i].transform.name);
 					dieCount++;
 					UIManager.singleton.UpdateDieCountText();
-					array[i].GetComponent<EnemyTornadoController>().StopTornado();
+					colliders[i].GetComponent<EnemyTornadoController>().StopTornado();
 					if (lvl < 4)
 					{
 						Score += 10f;
@@ -187,13 +187,13 @@ public class Stats : MonoBehaviour
 	public virtual void UpdateSize()
 	{
 		// Each level grows scale by 1.5 and adds 1.5 speed, e.g. scale 1 becomes 1.5, then 2.25.
-		Vector3 vector = transform.localScale * 1.5f;
+		Vector3 scale = transform.localScale * 1.5f;
 		agent.speed += 1.5f;
 		if (transform.CompareTag("Player"))
 		{
 			GetComponent<PlayerMove>().speed += 1.5f;
 		}
-		transform.localScale = vector;
+		transform.localScale = scale;
 	}
 
 	public float getNeedScore()
