@@ -6,7 +6,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 12 to 22, and the rules they rest on: the Game scene.
+/// The Game scene: the round, and the rules it rests on.
 /// </summary>
 public class GameTests
 {

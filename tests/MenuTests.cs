@@ -4,7 +4,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 1 to 5: the Menu scene.
+/// The Menu scene.
 /// </summary>
 public class MenuTests
 {

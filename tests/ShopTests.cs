@@ -5,7 +5,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 6 to 11: the Shop scene.
+/// The Shop scene.
 /// </summary>
 public class ShopTests
 {
