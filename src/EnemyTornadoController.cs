@@ -217,9 +217,6 @@ public class EnemyTornadoController : Stats
 
             target = GameManager.singleton.allObjectOnScene[index].GetComponent<Transform>();
 
-            if (target == null)
-                return;
-
             if (target.GetComponent<EnemyDestroyer>().isAround || target.GetComponent<EnemyDestroyer>().isEnterCollider)
             {
                 target = null;
